@@ -1,0 +1,7 @@
+namespace Torrinia.DTO
+{
+    public class ClienteDTO
+    {
+        public int CodCli { get; set; }
+    }
+}

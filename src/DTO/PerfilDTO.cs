@@ -1,0 +1,7 @@
+namespace Torrinia.DTO
+{
+    public class PerfilDTO
+    {
+        public int CodPerfil { get; set; }
+    }
+}

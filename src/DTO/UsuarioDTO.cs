@@ -1,0 +1,7 @@
+namespace Torrinia.DTO
+{
+    public class UsuarioDTO
+    {
+        public PerfilDTO Perfil { get; set; } = new PerfilDTO();
+    }
+}
