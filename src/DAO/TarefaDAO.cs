@@ -27,7 +27,7 @@ namespace Torrinia.DAO
                 (configuracaoDTO.HasCodFunc ? " AND CodFunc = @CodFunc" : "") +
                 (configuracaoDTO.HasDtHrCadTarefa ? " AND DtHrCadTarefa BETWEEN @DataInicial AND @DataFinal" : "");
 
-            return MapearTarefas(new UtilsBd().RetornarTabela(sql + " ORDER BY CodTarefa", listParamDTO, configuracaoDTO));
+            return new UtilsBd().RetornarLista(sql + " ORDER BY CodTarefa", listParamDTO, configuracaoDTO, MapearTarefa);
         }
 
         public void DeletarTarefa(List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO)
@@ -51,8 +51,8 @@ namespace Torrinia.DAO
         /// </summary>
         public List<TarefaDTO> RetornarTarefasPorPerfil(List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO)
         {
-            return MapearTarefas(new UtilsBd().RetornarTabela("SELECT t.* FROM Tarefa t INNER JOIN Usuario u ON u.CodFunc = t.CodFunc " +
-                "WHERE t.CodEmpr = @CodEmpr AND u.CodPerfil = @CodPerfil ORDER BY t.CodTarefa", listParamDTO, configuracaoDTO));
+            return new UtilsBd().RetornarLista("SELECT t.* FROM Tarefa t INNER JOIN Usuario u ON u.CodFunc = t.CodFunc " +
+                "WHERE t.CodEmpr = @CodEmpr AND u.CodPerfil = @CodPerfil ORDER BY t.CodTarefa", listParamDTO, configuracaoDTO, MapearTarefa);
         }
 
         /// <summary>
@@ -63,34 +63,27 @@ namespace Torrinia.DAO
             //O NULL mantém o IN válido quando o gestor não tem funcionários
             string funcionarios = string.Concat(listParamDTO.Where(p => p.NomeParametro.StartsWith("@CodFunc")).Select(p => ", " + p.NomeParametro));
 
-            return MapearTarefas(new UtilsBd().RetornarTabela("SELECT * FROM Tarefa WHERE CodEmpr = @CodEmpr AND CodFunc IN (NULL" + funcionarios + ") ORDER BY CodTarefa", listParamDTO, configuracaoDTO));
+            return new UtilsBd().RetornarLista("SELECT * FROM Tarefa WHERE CodEmpr = @CodEmpr AND CodFunc IN (NULL" + funcionarios + ") ORDER BY CodTarefa", listParamDTO, configuracaoDTO, MapearTarefa);
         }
 
-        private List<TarefaDTO> MapearTarefas(DataTable tabela)
+        private TarefaDTO MapearTarefa(DataRow row)
         {
-            List<TarefaDTO> listTarefaDTO = new List<TarefaDTO>();
-
-            foreach (DataRow row in tabela.Rows)
+            return new TarefaDTO()
             {
-                listTarefaDTO.Add(new TarefaDTO()
-                {
-                    CodTarefa = Convert.ToInt32(row["CodTarefa"]),
-                    DescricaoTarefa = row["DescricaoTarefa"].ToString(),
-                    CodCli = Convert.ToInt32(row["CodCli"]),
-                    FlagFinalizadaTarefa = Convert.ToInt32(row["FlagFinalizadaTarefa"]),
-                    DtHrCadTarefa = row["DtHrCadTarefa"] as DateTime? ?? DateTime.MinValue,
-                    DtHrCheckIn = row["DtHrCheckIn"] as DateTime? ?? DateTime.MinValue,
-                    DtHrCheckOut = row["DtHrCheckOut"] as DateTime? ?? DateTime.MinValue,
-                    DescricaoServico = row["DescricaoServico"].ToString(),
-                    CodFunc = Convert.ToInt32(row["CodFunc"]),
-                    Observacoes = row["Observacoes"].ToString(),
-                    CodEmpr = Convert.ToInt32(row["CodEmpr"]),
-                    StatusTarefa = Convert.ToInt32(row["StatusTarefa"]),
-                    CodTarefaMotivo = Convert.ToInt32(row["CodTarefaMotivo"])
-                });
-            }
-
-            return listTarefaDTO;
+                CodTarefa = Convert.ToInt32(row["CodTarefa"]),
+                DescricaoTarefa = row["DescricaoTarefa"].ToString(),
+                CodCli = Convert.ToInt32(row["CodCli"]),
+                FlagFinalizadaTarefa = Convert.ToInt32(row["FlagFinalizadaTarefa"]),
+                DtHrCadTarefa = row["DtHrCadTarefa"] as DateTime? ?? DateTime.MinValue,
+                DtHrCheckIn = row["DtHrCheckIn"] as DateTime? ?? DateTime.MinValue,
+                DtHrCheckOut = row["DtHrCheckOut"] as DateTime? ?? DateTime.MinValue,
+                DescricaoServico = row["DescricaoServico"].ToString(),
+                CodFunc = Convert.ToInt32(row["CodFunc"]),
+                Observacoes = row["Observacoes"].ToString(),
+                CodEmpr = Convert.ToInt32(row["CodEmpr"]),
+                StatusTarefa = Convert.ToInt32(row["StatusTarefa"]),
+                CodTarefaMotivo = Convert.ToInt32(row["CodTarefaMotivo"])
+            };
         }
     }
 }

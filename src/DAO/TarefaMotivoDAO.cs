@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Torrinia.DataBase.DTO;
 using Torrinia.DTO;
 using Torrinia.Utilitarios;
@@ -28,20 +27,13 @@ namespace Torrinia.DAO
                 (configuracaoDTO.HasCodTarefaMotivo ? " AND CodTarefaMotivo = @CodTarefaMotivo" : "") +
                 (configuracaoDTO.HasCodEmpr ? " AND CodEmpr = @CodEmpr" : "");
 
-            List<TarefaMotivoDTO> listTarefaMotivoDTO = new List<TarefaMotivoDTO>();
-
-            foreach (DataRow row in new UtilsBd().RetornarTabela(sql + " ORDER BY CodTarefaMotivo", listParamDTO, configuracaoDTO).Rows)
+            return new UtilsBd().RetornarLista(sql + " ORDER BY CodTarefaMotivo", listParamDTO, configuracaoDTO, row => new TarefaMotivoDTO()
             {
-                listTarefaMotivoDTO.Add(new TarefaMotivoDTO()
-                {
-                    CodTarefaMotivo = Convert.ToInt32(row["CodTarefaMotivo"]),
-                    Descricao = row["Descricao"].ToString(),
-                    CodEmp = Convert.ToInt32(row["CodEmpr"]),
-                    Ativo = Convert.ToBoolean(row["Ativo"])
-                });
-            }
-
-            return listTarefaMotivoDTO;
+                CodTarefaMotivo = Convert.ToInt32(row["CodTarefaMotivo"]),
+                Descricao = row["Descricao"].ToString(),
+                CodEmp = Convert.ToInt32(row["CodEmpr"]),
+                Ativo = Convert.ToBoolean(row["Ativo"])
+            });
         }
     }
 }

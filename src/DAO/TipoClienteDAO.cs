@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Torrinia.DataBase.DTO;
 using Torrinia.DTO;
 using Torrinia.Utilitarios;
@@ -24,21 +23,14 @@ namespace Torrinia.DAO
                 (configuracaoDTO.HasCodEmpr ? " AND CodEmpr = @CodEmpr" : "") +
                 (configuracaoDTO.HasCodTipoCliente ? " AND CodTipoCliente = @CodTipoCliente" : "");
 
-            List<TipoClienteDTO> listTipoClienteDTO = new List<TipoClienteDTO>();
-
-            foreach (DataRow row in new UtilsBd().RetornarTabela(sql + " ORDER BY CodTipoCliente", listParamDTO, configuracaoDTO).Rows)
+            return new UtilsBd().RetornarLista(sql + " ORDER BY CodTipoCliente", listParamDTO, configuracaoDTO, row => new TipoClienteDTO()
             {
-                listTipoClienteDTO.Add(new TipoClienteDTO()
-                {
-                    CodTipoCliente = Convert.ToInt32(row["CodTipoCliente"]),
-                    NomeTipoCliente = row["NomeTipoCliente"].ToString(),
-                    FlagAtivoTipoCliente = Convert.ToBoolean(row["FlagAtivoTipoCliente"]),
-                    DtHrCadTipoCliente = row["DtHrCadTipoCliente"] as DateTime? ?? DateTime.MinValue,
-                    CodEmpr = Convert.ToInt32(row["CodEmpr"])
-                });
-            }
-
-            return listTipoClienteDTO;
+                CodTipoCliente = Convert.ToInt32(row["CodTipoCliente"]),
+                NomeTipoCliente = row["NomeTipoCliente"].ToString(),
+                FlagAtivoTipoCliente = Convert.ToBoolean(row["FlagAtivoTipoCliente"]),
+                DtHrCadTipoCliente = row["DtHrCadTipoCliente"] as DateTime? ?? DateTime.MinValue,
+                CodEmpr = Convert.ToInt32(row["CodEmpr"])
+            });
         }
 
         public void DeletarTipoCliente(List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using MySqlConnector;
 using Torrinia.DataBase.DTO;
 using Torrinia.DTO;
@@ -60,6 +61,14 @@ namespace Torrinia.Utilitarios
             }
 
             return tabela;
+        }
+
+        /// <summary>
+        /// Método utilizado para retornar o resultado de uma consulta como lista, montando cada item da sua linha
+        /// </summary>
+        public List<T> RetornarLista<T>(string sql, List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO, Func<DataRow, T> mapear)
+        {
+            return RetornarTabela(sql, listParamDTO, configuracaoDTO).Rows.Cast<DataRow>().Select(mapear).ToList();
         }
 
         private MySqlCommand CriarComando(string sql, List<ParamDTO> listParamDTO, MySqlConnection conexao)
