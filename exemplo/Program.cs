@@ -34,6 +34,16 @@ namespace Torrinia.Exemplo
             Imprimir(titulo, tarefas.Select(t => $"{t.CodTarefa} {t.DescricaoTarefa} | func {t.CodFunc} | cli {t.CodCli} | finalizada {t.FlagFinalizadaTarefa} | {t.DtHrCheckIn} - {t.DtHrCheckOut} | {t.Observacoes}"));
         }
 
+        static void ImprimirMotivos(string titulo, List<TarefaMotivoDTO> motivos)
+        {
+            Imprimir(titulo, motivos.Select(m => $"{m.CodTarefaMotivo} {m.Descricao} | ativo {m.Ativo}"));
+        }
+
+        static void ImprimirTipos(string titulo, List<TipoClienteDTO> tipos)
+        {
+            Imprimir(titulo, tipos.Select(t => $"{t.CodTipoCliente} {t.NomeTipoCliente} | ativo {t.FlagAtivoTipoCliente} | {t.DtHrCadTipoCliente}"));
+        }
+
         static void Main()
         {
             //A parte do servidor web: cultura do site e a requisição atual
@@ -44,20 +54,22 @@ namespace Torrinia.Exemplo
             //Motivo de tarefa
             TarefaMotivoBLL tarefaMotivoBLL = new TarefaMotivoBLL();
             tarefaMotivoBLL.InserirTarefaMotivo(new TarefaMotivoDTO() { Descricao = "Cliente ausente", CodEmp = 1 }, Configuracao());
-            TarefaMotivoDTO motivo = tarefaMotivoBLL.RetornarTodosTarefaMotivo(null, Configuracao(1)).Last();
-            Imprimir("Motivos de tarefa", tarefaMotivoBLL.RetornarTodosTarefaMotivo(null, Configuracao(1)).Select(m => $"{m.CodTarefaMotivo} {m.Descricao} | ativo {m.Ativo}"));
+            List<TarefaMotivoDTO> motivos = tarefaMotivoBLL.RetornarTodosTarefaMotivo(null, Configuracao(1));
+            ImprimirMotivos("Motivos de tarefa", motivos);
+            TarefaMotivoDTO motivo = motivos.Last();
             motivo.Descricao = "Cliente ausente no horário";
             tarefaMotivoBLL.AtualizarTarefaMotivo(motivo, Configuracao());
-            Imprimir("Motivos de tarefa atualizados", tarefaMotivoBLL.RetornarTodosTarefaMotivo(null, Configuracao(1)).Select(m => $"{m.CodTarefaMotivo} {m.Descricao} | ativo {m.Ativo}"));
+            ImprimirMotivos("Motivos de tarefa atualizados", tarefaMotivoBLL.RetornarTodosTarefaMotivo(null, Configuracao(1)));
 
             //Tipo de cliente
             TipoClienteBLL tipoClienteBLL = new TipoClienteBLL();
             tipoClienteBLL.InserirTipoCliente(new TipoClienteDTO() { NomeTipoCliente = "Varejo", FlagAtivoTipoCliente = true, DtHrCadTipoCliente = hoje, CodEmpr = 1 }, Configuracao());
-            TipoClienteDTO tipo = tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)).Last();
-            Imprimir("Tipos de cliente", tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)).Select(t => $"{t.CodTipoCliente} {t.NomeTipoCliente} | ativo {t.FlagAtivoTipoCliente} | {t.DtHrCadTipoCliente}"));
+            List<TipoClienteDTO> tipos = tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1));
+            ImprimirTipos("Tipos de cliente", tipos);
+            TipoClienteDTO tipo = tipos.Last();
             tipo.NomeTipoCliente = "Varejo e atacado";
             tipoClienteBLL.AtualizarCargo(tipo, Configuracao());
-            Imprimir("Tipos de cliente atualizados", tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)).Select(t => $"{t.CodTipoCliente} {t.NomeTipoCliente} | ativo {t.FlagAtivoTipoCliente} | {t.DtHrCadTipoCliente}"));
+            ImprimirTipos("Tipos de cliente atualizados", tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)));
 
             //Tarefas: uma finalizada com check-in e check-out, outra aberta
             TarefaBLL tarefaBLL = new TarefaBLL();
@@ -90,7 +102,7 @@ namespace Torrinia.Exemplo
             ConfiguracaoDTO configuracaoTipo = Configuracao(1);
             configuracaoTipo.CodTipoCliente = tipo.CodTipoCliente;
             tipoClienteBLL.DeletarCargo(tipo, configuracaoTipo);
-            Imprimir("Tipos de cliente depois da exclusão", tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)).Select(t => $"{t.CodTipoCliente} {t.NomeTipoCliente}"));
+            ImprimirTipos("Tipos de cliente depois da exclusão", tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)));
         }
     }
 }
