@@ -99,9 +99,7 @@ namespace Torrinia.Exemplo
             //Exclusões
             tarefaBLL.DeletarTarefa(new TarefaDTO() { CodEmpr = 1, CodTarefa = aberta.CodTarefa }, Configuracao());
             ImprimirTarefas("Tarefas depois da exclusão", tarefaBLL.RetornarTodasTarefas(new TarefaDTO() { CodEmpr = 1 }, Configuracao()));
-            ConfiguracaoDTO configuracaoTipo = Configuracao(1);
-            configuracaoTipo.CodTipoCliente = tipo.CodTipoCliente;
-            tipoClienteBLL.DeletarCargo(tipo, configuracaoTipo);
+            tipoClienteBLL.DeletarCargo(tipo, Configuracao(1));
             ImprimirTipos("Tipos de cliente depois da exclusão", tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)));
         }
     }

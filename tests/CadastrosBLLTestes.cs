@@ -46,7 +46,7 @@ namespace Torrinia.Tests
             InserirTarefaMotivo("Chuva", 1);
             InserirTarefaMotivo("Outro", 2);
             ConfiguracaoDTO configuracaoDTO = Configuracao(1);
-            configuracaoDTO.CodTarefaMotivo = 2;
+            configuracaoDTO.CodTarefaMotivo = 1;
 
             Assert.Equal(new[] { "Cliente ausente", "Chuva" }, new TarefaMotivoBLL().RetornarTodosTarefaMotivo(new TarefaMotivoDTO(), Configuracao(1)).Select(m => m.Descricao));
             Assert.Equal(new[] { "Chuva" }, new TarefaMotivoBLL().RetornarTodosTarefaMotivo(new TarefaMotivoDTO() { CodTarefaMotivo = 2 }, configuracaoDTO).Select(m => m.Descricao));
@@ -68,7 +68,7 @@ namespace Torrinia.Tests
             InserirTipoCliente("Atacado", 1);
             InserirTipoCliente("Indústria", 2);
             ConfiguracaoDTO configuracaoDTO = Configuracao(1);
-            configuracaoDTO.CodTipoCliente = 2;
+            configuracaoDTO.CodTipoCliente = 1;
 
             Assert.Equal(new[] { "Varejo", "Atacado" }, new TipoClienteBLL().RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)).Select(t => t.NomeTipoCliente));
             Assert.Equal(new[] { "Atacado" }, new TipoClienteBLL().RetornarTodosTiposClientes(new TipoClienteDTO() { CodTipoCliente = 2 }, configuracaoDTO).Select(t => t.NomeTipoCliente));
@@ -90,12 +90,12 @@ namespace Torrinia.Tests
         {
             InserirTipoCliente("Varejo", 1);
             InserirTipoCliente("Atacado", 1);
-            ConfiguracaoDTO configuracaoDTO = Configuracao(1);
+            ConfiguracaoDTO configuracaoDTO = Configuracao();
             configuracaoDTO.CodTipoCliente = 1;
 
-            new TipoClienteBLL().DeletarCargo(new TipoClienteDTO() { CodEmpr = 1, CodTipoCliente = 1 }, configuracaoDTO);
+            new TipoClienteBLL().DeletarCargo(new TipoClienteDTO() { CodEmpr = 1, CodTipoCliente = 2 }, configuracaoDTO);
 
-            Assert.Equal(new[] { "Atacado" }, new TipoClienteBLL().RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)).Select(t => t.NomeTipoCliente));
+            Assert.Equal(new[] { "Varejo" }, new TipoClienteBLL().RetornarTodosTiposClientes(new TipoClienteDTO(), Configuracao(1)).Select(t => t.NomeTipoCliente));
         }
     }
 }

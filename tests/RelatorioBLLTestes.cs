@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Torrinia.BLL;
+using Torrinia.DataBase.DTO;
 using Torrinia.DTO;
+using Torrinia.Utilitarios;
 using Xunit;
 
 namespace Torrinia.Tests
@@ -28,12 +31,15 @@ namespace Torrinia.Tests
         [Fact]
         public void RetornarRelatorioReembolso_DaEmpresaComTotal()
         {
+            new UtilsBd().ExecutarComando("INSERT INTO ReembolsoDespesa (CodFunc, CodTipoDespesa, DtHrCadReembolsoDespesa) VALUES (3, 2, '2026-11-07 09:00:00')", new List<ParamDTO>(), Configuracao());
+
             string html = new RelatorioBLL().RetornarRelatorioReembolso(ConfiguracaoRelatorio(1));
 
-            Assert.Equal(4, Linhas(html).Length);
+            Assert.Equal(5, Linhas(html).Length);
             Assert.StartsWith("<td>2-Bruno T&#233;cnico</td><td>03/11/2026<td>Combust&#237;vel</td>", Linhas(html)[0]);
+            Assert.EndsWith("<td>" + 0.0.ToString("c") + "</tr>", Linhas(html)[3]);
             Assert.DoesNotContain("Davi", html);
-            Assert.Contains("<strong>Total</strong></td><td>" + 235.5.ToString("c") + "</td>", Linhas(html)[3]);
+            Assert.Contains("<strong>Total</strong></td><td>" + 235.5.ToString("c") + "</td>", Linhas(html)[4]);
         }
 
         [Fact]

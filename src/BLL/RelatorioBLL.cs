@@ -77,7 +77,7 @@ namespace Torrinia.BLL
                     sb.Append("<td>" + HttpUtility.HtmlEncode(row["NomeDespesa"].ToString()) + "</td>");
                     sb.Append("<td>" + (row["FlagAutorizado"].ToString().Equals("0") ? "Não Autorizado" : "Autorizado") + "</td>");
                     sb.Append("<td>" + ((row["Pago"].ToString().Equals("0") || string.IsNullOrEmpty(row["Pago"].ToString())) ? "Não" : "Sim") + "</td>");
-                    sb.Append("<td>" + Convert.ToDouble(row["ValorDespesa"].ToString()).ToString("c"));
+                    sb.Append("<td>" + (!row["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(row["ValorDespesa"]) : 0).ToString("c"));
                     sb.Append("</tr>");
 
                     //Incrementando o que o total

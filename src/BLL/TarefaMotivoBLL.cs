@@ -44,7 +44,7 @@ namespace Torrinia.BLL
                 if(tarefaMotivoDTO.CodTarefaMotivo != 0)
                 {
                     configuracaoDTO.HasCodTarefaMotivo = true;
-                    listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodTarefaMotivo", ValorParametro = configuracaoDTO.CodTarefaMotivo });
+                    listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodTarefaMotivo", ValorParametro = tarefaMotivoDTO.CodTarefaMotivo });
                 }
             }
 

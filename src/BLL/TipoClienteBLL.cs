@@ -35,7 +35,7 @@ namespace Torrinia.BLL
             if (tipoClienteDTO.CodTipoCliente != 0)
             {
                 configuracaoDTO.HasCodTipoCliente = true;
-                listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = configuracaoDTO.CodTipoCliente });
+                listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = tipoClienteDTO.CodTipoCliente });
             }
 
             return new TipoClienteDAO().SelecionarTodosTiposClientes(listParamDTO, configuracaoDTO);
@@ -47,12 +47,12 @@ namespace Torrinia.BLL
 
             if (tipoClienteDTO.CodEmpr != 0)
             {
-                listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = configuracaoDTO.CodEmpr });
+                listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = tipoClienteDTO.CodEmpr });
             }
 
             if (tipoClienteDTO.CodTipoCliente != 0)
             {
-                listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = configuracaoDTO.CodTipoCliente });
+                listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = tipoClienteDTO.CodTipoCliente });
             }
 
             new TipoClienteDAO().DeletarTipoCliente(listParamDTO, configuracaoDTO);

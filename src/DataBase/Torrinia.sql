@@ -71,5 +71,5 @@ CREATE TABLE IF NOT EXISTS ReembolsoDespesa (
     DtHrCadReembolsoDespesa DATETIME NOT NULL,
     FlagAutorizado INT NOT NULL DEFAULT 0,
     Pago INT NULL,
-    ValorDespesa DECIMAL(10,2) NOT NULL
+    ValorDespesa DECIMAL(10,2) NULL
 );
