@@ -140,9 +140,9 @@ namespace Torrinia.BLL
 
             relatorioDAO = new RelatorioDAO();
 
-            DataTable tabelaReembolso = relatorioDAO.RetornarTarefas(listParamDTO, configuracaoDTO);
+            DataTable tabelaTarefas = relatorioDAO.RetornarTarefas(listParamDTO, configuracaoDTO);
 
-            if (tabelaReembolso.Rows.Count > 0)
+            if (tabelaTarefas.Rows.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
 
@@ -168,7 +168,7 @@ namespace Torrinia.BLL
                 sb.Append("</thead>");
                 sb.Append("<tbody>");
 
-                foreach (DataRow row in tabelaReembolso.Rows)
+                foreach (DataRow row in tabelaTarefas.Rows)
                 {
                     sb.Append("<tr>");
                     if (HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].ToString().Equals("::1"))
