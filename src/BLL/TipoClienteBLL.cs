@@ -13,9 +13,9 @@ namespace Torrinia.BLL
             List<ParamDTO> listParamDTO = new List<ParamDTO>();
             UtilsBd utilsBD = new UtilsBd();
 
-            listParamDTO.Add(new ParamDTO() { NomeParametro = "@NomeDespesa", ValorParametro = tipoClienteDTO.NomeTipoCliente });
-            listParamDTO.Add(new ParamDTO() { NomeParametro = "@FlagAtivoTipoDespesa", ValorParametro = tipoClienteDTO.FlagAtivoTipoCliente });
-            listParamDTO.Add(new ParamDTO() { NomeParametro = "@DtHrCadTipoDespesa", ValorParametro = utilsBD.ConverterParaFormatoDataBanco(tipoClienteDTO.DtHrCadTipoCliente) });
+            listParamDTO.Add(new ParamDTO() { NomeParametro = "@NomeTipoCliente", ValorParametro = tipoClienteDTO.NomeTipoCliente });
+            listParamDTO.Add(new ParamDTO() { NomeParametro = "@FlagAtivoTipoCliente", ValorParametro = tipoClienteDTO.FlagAtivoTipoCliente });
+            listParamDTO.Add(new ParamDTO() { NomeParametro = "@DtHrCadTipoCliente", ValorParametro = utilsBD.ConverterParaFormatoDataBanco(tipoClienteDTO.DtHrCadTipoCliente) });
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = tipoClienteDTO.CodEmpr });
             new TipoClienteDAO().InserirTipoCliente(listParamDTO, configuracaoDTO);
 

@@ -14,7 +14,7 @@ namespace Torrinia.DAO
         public void InserirTipoCliente(List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO)
         {
             new UtilsBd().ExecutarComando("INSERT INTO TipoCliente (NomeTipoCliente, FlagAtivoTipoCliente, DtHrCadTipoCliente, CodEmpr) " +
-                "VALUES (@NomeDespesa, @FlagAtivoTipoDespesa, @DtHrCadTipoDespesa, @CodEmpr)", listParamDTO, configuracaoDTO);
+                "VALUES (@NomeTipoCliente, @FlagAtivoTipoCliente, @DtHrCadTipoCliente, @CodEmpr)", listParamDTO, configuracaoDTO);
         }
 
         public List<TipoClienteDTO> SelecionarTodosTiposClientes(List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO)
