@@ -30,7 +30,7 @@ namespace Torrinia.BLL
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@Ativo", ValorParametro = tarefaMotivoDTO.Ativo });
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@DtUpdate", ValorParametro = DateTime.Now });
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodTarefaMotivo", ValorParametro = tarefaMotivoDTO.CodTarefaMotivo });
-            new TarefaMotivoDAO().AlterarTerefaMotivo(listParamDTO, configuracaoDTO);
+            new TarefaMotivoDAO().AlterarTarefaMotivo(listParamDTO, configuracaoDTO);
 
 
         }

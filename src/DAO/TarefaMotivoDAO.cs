@@ -16,7 +16,7 @@ namespace Torrinia.DAO
             new UtilsBd().ExecutarComando("INSERT INTO TarefaMotivo (Descricao, CodEmpr, Ativo, DtCreate) VALUES (@Descricao, @CodEmp, 1, @DtCreate)", listParamDTO, configuracaoDTO);
         }
 
-        public void AlterarTerefaMotivo(List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO)
+        public void AlterarTarefaMotivo(List<ParamDTO> listParamDTO, ConfiguracaoDTO configuracaoDTO)
         {
             new UtilsBd().ExecutarComando("UPDATE TarefaMotivo SET Descricao = @Descricao, Ativo = @Ativo, DtUpdate = @DtUpdate WHERE CodTarefaMotivo = @CodTarefaMotivo", listParamDTO, configuracaoDTO);
         }
