@@ -116,7 +116,6 @@ namespace Torrinia.BLL
         public List<TarefaDTO> RetornarTarefasPorCodigoPerfil(FuncionarioDTO funcionarioDTO, ConfiguracaoDTO configuracaoDTO)
         {
             List<ParamDTO> listParamDTO = new List<ParamDTO>();
-            UtilsBd utilsBD = new UtilsBd();
 
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = funcionarioDTO.CodEmpr });
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodPerfil", ValorParametro = funcionarioDTO.Usuario.Perfil.CodPerfil });

@@ -12,7 +12,6 @@ namespace Torrinia.BLL
         public void InserirTarefaMotivo(TarefaMotivoDTO tarefaMotivoDTO, ConfiguracaoDTO configuracaoDTO)
         {
             List<ParamDTO> listParamDTO = new List<ParamDTO>();
-            UtilsBd utilsBD = new UtilsBd();
 
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@Descricao", ValorParametro = tarefaMotivoDTO.Descricao });
             listParamDTO.Add(new ParamDTO() { NomeParametro = "@CodEmp", ValorParametro = tarefaMotivoDTO.CodEmp });
