@@ -11,7 +11,7 @@ using Torrinia.DTO;
 namespace Torrinia.Exemplo
 {
     /// <summary>
-    /// Exemplo: chama os jobs da BLL como as páginas do site, no banco criado pelo setup.sh com os dados de exemplo
+    /// Exemplo: chama as operações da BLL como as páginas do site, no banco criado pelo setup.sh com os dados de exemplo
     /// </summary>
     class Program
     {

@@ -1,4 +1,4 @@
--- Dados de exemplo do que nenhum job cadastra; apaga antes todos os dados para começar de um estado conhecido
+-- Dados de exemplo do que a BLL não cadastra; apaga antes todos os dados para começar de um estado conhecido
 TRUNCATE TABLE Empresa; TRUNCATE TABLE Funcionario; TRUNCATE TABLE Usuario; TRUNCATE TABLE Cliente; TRUNCATE TABLE TipoCliente;
 TRUNCATE TABLE TarefaMotivo; TRUNCATE TABLE Tarefa; TRUNCATE TABLE TipoDespesa; TRUNCATE TABLE ReembolsoDespesa;
 
