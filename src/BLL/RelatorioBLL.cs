@@ -71,17 +71,19 @@ namespace Torrinia.BLL
 
                 foreach (DataRow row in tabelaReembolso.Rows)
                 {
+                    double valorDespesa = !row["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(row["ValorDespesa"]) : 0;
+
                     sb.Append("<tr>");
                     sb.Append("<td>" + HttpUtility.HtmlEncode(row["CodFunc"].ToString()) + "-" + HttpUtility.HtmlEncode(row["NomeFunc"].ToString()) + "</td>");
                     sb.Append("<td>" + Convert.ToDateTime(row["DtHrCadReembolsoDespesa"].ToString()).ToString("dd/MM/yyyy"));
                     sb.Append("<td>" + HttpUtility.HtmlEncode(row["NomeDespesa"].ToString()) + "</td>");
                     sb.Append("<td>" + (row["FlagAutorizado"].ToString().Equals("0") ? "Não Autorizado" : "Autorizado") + "</td>");
                     sb.Append("<td>" + ((row["Pago"].ToString().Equals("0") || string.IsNullOrEmpty(row["Pago"].ToString())) ? "Não" : "Sim") + "</td>");
-                    sb.Append("<td>" + (!row["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(row["ValorDespesa"]) : 0).ToString("c"));
+                    sb.Append("<td>" + valorDespesa.ToString("c"));
                     sb.Append("</tr>");
 
                     //Incrementando o que o total
-                    totalGeral += !row["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(row["ValorDespesa"]) : 0;
+                    totalGeral += valorDespesa;
                 }
 
 
